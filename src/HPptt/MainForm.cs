@@ -103,8 +103,8 @@ namespace HPptt {
             this.txtSearchText.Name = "txtSearchText";
             this.txtSearchText.Size = new System.Drawing.Size(154, 21);
             this.txtSearchText.TabIndex = 0;
-            this.txtSearchText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtSearchString_KeyPress);
-            this.txtSearchText.TextChanged += new System.EventHandler(this.txtSearchString_TextChanged);
+            this.txtSearchText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtSearchText_KeyPress);
+            this.txtSearchText.TextChanged += new System.EventHandler(this.txtSearchText_TextChanged);
             // 
             // lsvResults
             // 
@@ -167,7 +167,7 @@ namespace HPptt {
             this.InitializeComponent();
         }
 
-        private void txtSearchString_TextChanged(object sender, EventArgs e) {
+        private void txtSearchText_TextChanged(object sender, EventArgs e) {
             // A Window background marks the list as showing results of a finished search; any edit
             // clears those stale results and greys the list back to Control until the next search.
             if (this.lsvResults.BackColor == SystemColors.Window) {
@@ -196,7 +196,7 @@ namespace HPptt {
             }
         }
 
-        private void txtSearchString_KeyPress(object sender, KeyPressEventArgs e) {
+        private void txtSearchText_KeyPress(object sender, KeyPressEventArgs e) {
             string searchText = this.txtSearchText.Text;
             // Keeps the text all digits or all non-digits, following its first character. A key at
             // position 0 is let through because it may change what kind of search the text is;
