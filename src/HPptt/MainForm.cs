@@ -213,12 +213,12 @@ namespace HPptt {
 
             // Enter runs the search only when the button is enabled, so Enter obeys the same
             // length rules as a click.
-            if ((e.KeyChar == Convert.ToChar(13)) && (this.btnSearch.Enabled)) {
+            if ((e.KeyChar == (char)Keys.Enter) && (this.btnSearch.Enabled)) {
                 this.btnSearch_Click(null, null);
                 e.Handled = true;
             }
             // Escape clears the search just as the New menu item does.
-            if (e.KeyChar == Convert.ToChar(27)) {
+            if (e.KeyChar == (char)Keys.Escape) {
                 this.mnuNew_Click(null, null);
                 e.Handled = true;
             }
